@@ -1,0 +1,42 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ObjectSpawner : MonoBehaviour {
+    public BotController bot;
+    public PlayerController player;
+    public int botCount = 1;
+    public int playerCount = 1;
+    List<int> chosenNumbers;
+    void Start() {
+        chosenNumbers = new List<int>();
+        spawnInitialBotsAndPlayer(botCount, playerCount);
+    }
+
+    public void spawnInitialBotsAndPlayer(int numberOfBots, int numberOfPlayers) {
+        GameObject[] spawnPoints = GameObject.FindGameObjectsWithTag("RespawnPoint");
+        for (int i = 0; i < numberOfBots; i++) {
+            Instantiate(bot, getInitialSpawnPointPosition(spawnPoints), bot.transform.rotation);
+        }
+        for (int j = 0; j < numberOfPlayers; j++) {
+            Instantiate(player, getInitialSpawnPointPosition(spawnPoints), player.transform.rotation);
+        }
+    }
+    Vector3 getInitialSpawnPointPosition(GameObject[] spawnPoints) {
+        int randomNumb = Random.Range(0, spawnPoints.Length);
+        if (!chosenNumbers.Contains(randomNumb)) {
+            chosenNumbers.Add(randomNumb);
+        } else {
+            return getInitialSpawnPointPosition(spawnPoints);
+        }
+        return spawnPoints[randomNumb].transform.position;
+    }
+
+    public Vector3 getRespawnPointPosition(GameObject[] spawns) {
+        int randomNumb = Random.Range(0, spawns.Length);
+        TurretBoundaryController spawnPoint = spawns[randomNumb].GetComponent<RespawnContainer>().respawnCheck;
+        if (spawnPoint.getTargetedBot() || spawnPoint.getTargetedPlayer()) {
+            return getRespawnPointPosition(spawns);
+        }
+        return spawns[randomNumb].transform.position;
+    }
+}

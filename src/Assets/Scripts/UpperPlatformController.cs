@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class UpperPlatformController : MonoBehaviour {
+    PlayerController player;
+    Material m;
+    Color originalColor;
+
+    void Start() {
+        m = GetComponent<Renderer>().material;
+        originalColor = m.color;
+    }
+
+    void Update() {
+        if (player == null) {
+            player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>();
+        }
+        if (player.transform.position.y < transform.position.y) {
+            m.color = new Color(originalColor.r, originalColor.g, originalColor.b, 0.1f);
+        } else {
+            m.color = originalColor;
+        }
+    }
+}

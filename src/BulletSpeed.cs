@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class BulletSpeed : MonoBehaviour
+{
+    public BulletSpeedPickup bulletSpeed;
+}

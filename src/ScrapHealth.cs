@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/*
+ * Redundant bastard script.
+ */ 
+public class ScrapHealth : MonoBehaviour
+{
+    public ScrapHealthPickup scrapHealthPickup;
+}

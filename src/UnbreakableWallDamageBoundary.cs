@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/*
+ * Simply does damage to players but does not affect bots.
+ */
+public class UnbreakableWallDamageBoundary : MonoBehaviour
+{
+    void OnTriggerStay(Collider other)
+    {
+        if (other.CompareTag("Player"))
+        {
+            PlayerController player = other.GetComponent<PlayerController>();
+            // Damage over time
+            player.setCurrentHealth(((int)Mathf.Round(player.getCurrentHealth() - 1)));
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using JetBrains.Annotations;
+using UnityEngine;
+
+public class MiniGunShotController : BulletController
+{
+    void Start()
+    {
+        rb = GetComponent<Rigidbody>();
+
+        destroyOnCollision = true;
+
+        // Ensures the bullet starts out focused
+        m = GetComponent<Renderer>().material;
+        m.color = bulletColor;
+    }
+
+    void FixedUpdate()
+    {
+        // Sets the velocity to the given val
+        rb.velocity = transform.forward * getBulletSpeed();
+    }
+}
