@@ -1,0 +1,73 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using UnityEngine;
+
+/*
+ * The start: builds the level, then plays it from typed lines on standard input (see README.md).
+ */
+public static class Program
+{
+    public static void Main()
+    {
+        Level.start();
+        string line;
+        while ((line = Console.ReadLine()) != null)
+        {
+            string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0 || words[0].StartsWith("#")) continue;
+            switch (words[0])
+            {
+                case "press" when words.Length == 4:
+                    Engine.perform(words[1], new Vector2(number(words[2]), number(words[3])));
+                    break;
+                case "press" when words.Length == 2:
+                    Engine.perform(words[1]);
+                    break;
+                case "release" when words.Length == 2:
+                    Engine.cancel(words[1]);
+                    break;
+                case "wait" when words.Length == 2:
+                    Engine.run(number(words[1]));
+                    break;
+                case "hud":
+                    hud();
+                    break;
+                case "scene":
+                    scene();
+                    break;
+                default:
+                    Console.WriteLine("unknown command: " + line);
+                    break;
+            }
+        }
+    }
+
+    static float number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
+
+    static void hud()
+    {
+        GameManagerTimer timer = Level.find<GameController>("GameController").gameManagerTimer;
+        Console.WriteLine(timer.textCurrentTime.text + " | " + timer.textPreviousTime.text + " | " + timer.textLongestTime.text);
+        PlayerController p = Level.player;
+        if (p == null)
+        {
+            Console.WriteLine("(no player: waiting to respawn)");
+            return;
+        }
+        Console.WriteLine(p.textCurrentWeapon.text + " | " + p.textWeaponAmmo.text + " | " + p.textCurrentSpeed.text);
+        Console.WriteLine(p.textPickupStats.text.TrimEnd('\n').Replace("\n", " | "));
+        Console.WriteLine("Health " + p.textHealthBar.text + " (bar " + p.healthBar.slider.value + "/" + p.healthBar.slider.maxValue + ")"
+            + " | Boost " + Math.Round(p.boostBar.slider.value, 1) + "/" + p.boostBar.slider.maxValue
+            + " | Next shot " + Math.Round(p.timeBetweenShotsBar.slider.value, 2) + "/" + p.timeBetweenShotsBar.slider.maxValue);
+    }
+
+    static void scene()
+    {
+        foreach (GameObject g in Engine.objects.Where(g => g.tag != "Untagged"))
+        {
+            ActiveObject active = g.GetComponent<ActiveObject>();
+            Console.WriteLine(g.name + " [" + g.tag + "] at " + g.transform.position + (active != null ? " health " + active.getCurrentHealth() : ""));
+        }
+    }
+}
