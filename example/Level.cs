@@ -10,7 +10,7 @@ using UnityEngine.UI;
  * The arena's ground runs from -24 to 24 on x and z; players and bots stand at y = 1.
  * Respawn points: (-18, 18), (18, 18), (-18, -18), (18, -18).
  * North (z = 10): spikes x -12, laser wall x -6, unbreakable wall x 0, breakable wall x 6.
- * z = 4: proximity mine x -10, traction orb x 10.
+ * z = 3: proximity mine x -6, traction orb x 13 (its field 6 wide).
  * z = -4: heal x -12, max health x -8, speed x -4, temporary speed x 0, bottom teleporter x 8.
  * z = -10: weapon pickups 1 to 5 (shotgun, railgun, mine layer, shield, cannon) at x -8, -4, 0, 4, 8.
  * Enemy turret (0, 18), spin turret (0, -18), upper platform (18, 0) at height 6 with the top teleporter on it.
@@ -22,6 +22,7 @@ public static class Level
     static ActiveObjectSpawner spawnerPrefab;
     static GenericParticle particlePrefab;
     static MachineGunShotController shotPrefab;
+    const int bulletLayer = 8;
 
     // Builds the prefabs, registers the level and loads scene 0 with a fixed seed
     public static void start(int seed = 7)
@@ -33,9 +34,9 @@ public static class Level
         Engine.loadScene(0);
     }
 
-    public static PlayerController player => GameObject.FindGameObjectWithTag("Player")?.GetComponent<PlayerController>();
+    public static PlayerController player => find<PlayerController>("Player");
 
-    public static T find<T>(string tag) => GameObject.FindGameObjectWithTag(tag).GetComponent<T>();
+    public static T find<T>(string tag) where T : Component => GameObject.FindGameObjectWithTag(tag)?.GetComponent<T>();
 
     /* Building blocks */
 
@@ -97,6 +98,7 @@ public static class Level
     static T bullet<T>(string path, Vector3 size) where T : Component
     {
         GameObject g = box(path, "CollisionBullet", Vector3.zero, size, true);
+        g.layer = bulletLayer;
         g.AddComponent<Rigidbody>();
         Resources.add("Prefabs/bullets/" + path, g);
         return g.AddComponent<T>();
@@ -106,8 +108,9 @@ public static class Level
     static void dropped<THolder, TPickup>(string path, string tag, System.Action<THolder, TPickup> link)
         where THolder : Component where TPickup : Component
     {
-        GameObject root = make(path, "Untagged", Vector3.zero);
-        TPickup pickup = box(path + "Pickup", tag, Vector3.zero, v(1, 1, 1), true, root.transform).AddComponent<TPickup>();
+        string name = path.Substring(path.IndexOf('/') + 1);
+        GameObject root = make(name, "Untagged", Vector3.zero);
+        TPickup pickup = box(name + "Pickup", tag, Vector3.zero, v(1, 1, 1), true, root.transform).AddComponent<TPickup>();
         link(root.AddComponent<THolder>(), pickup);
         Resources.add("Prefabs/Pickups/" + path, root);
     }
@@ -146,6 +149,7 @@ public static class Level
         GameObject gun = make("Gun", "PlayerComponent", g.transform.position, g.transform);
         playerPrefab.gunController = gun.AddComponent<WeaponController>();
         playerPrefab.gunController.firePoint = firePoint(gun.transform, 1);
+        playerPrefab.gunController.layer = 1 << bulletLayer; // the aim's ray passes through bullets
         Transform hud = make("HUD", "PlayerComponent", g.transform.position, g.transform).transform;
         playerPrefab.textCurrentSpeed = text<TextMeshProUGUI>("Speed", hud);
         playerPrefab.textCurrentWeapon = text<TextMeshProUGUI>("Weapon", hud);
@@ -210,9 +214,9 @@ public static class Level
         box("WallEdge", "Untagged", v(0, 1, 10), v(3.6f, 2, 1.6f), true, wall.transform).AddComponent<UnbreakableWallDamageBoundary>();
         body<BreakableWallController>(box("BreakableWall", "BreakableWall", v(6, 1, 10), v(3, 2, 1), false));
 
-        box("ProximityMine", "ProximityMine", v(-10, 1, 4), v(3, 2, 3), true).AddComponent<ProximityMineController>().cluster = shotPrefab;
-        GameObject orb = make("TractionOrb", "TractionOrb", v(10, 1, 4));
-        orb.AddComponent<TractionOrbController>().tractionBoundary = boundary(orb.transform, 8);
+        box("ProximityMine", "ProximityMine", v(-6, 1, 3), v(3, 2, 3), true).AddComponent<ProximityMineController>().cluster = shotPrefab;
+        GameObject orb = make("TractionOrb", "TractionOrb", v(13, 1, 3));
+        orb.AddComponent<TractionOrbController>().tractionBoundary = boundary(orb.transform, 6);
         box("Core", "Untagged", orb.transform.position, v(1, 1, 1), true, orb.transform).AddComponent<TractionOrbDamageController>();
 
         pickup<HealPickup>("HealPickup", v(-12, 1, -4));

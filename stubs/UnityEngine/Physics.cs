@@ -91,9 +91,8 @@ namespace UnityEngine
         static List<Collider> colliders() =>
             Engine.scene.Where(g => !g.dead && g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(live).ToList();
 
-        static bool overlap(Collider a, Collider b)
+        static bool overlap(Vector3 amin, Vector3 amax, Vector3 bmin, Vector3 bmax)
         {
-            Vector3 amin = a.min, amax = a.max, bmin = b.min, bmax = b.max;
             return amin.x < bmax.x && bmin.x < amax.x && amin.y < bmax.y && bmin.y < amax.y && amin.z < bmax.z && bmin.z < amax.z;
         }
 
@@ -116,6 +115,7 @@ namespace UnityEngine
                 }
             }
             List<Collider> all = colliders();
+            var bounds = all.Select(c => (min: c.min, max: c.max)).ToArray();
             foreach (var pair in contacts.Keys.ToList())
             {
                 if (!live(pair.Item1) || !live(pair.Item2)) contacts.Remove(pair);
@@ -127,7 +127,7 @@ namespace UnityEngine
                     Collider a = all[i], b = all[j];
                     if (a.gameObject == b.gameObject || ignored.Contains((a, b)) || ignored.Contains((b, a))) continue;
                     if (contacts.ContainsKey((b, a))) (a, b) = (b, a);
-                    bool touching = overlap(a, b), known = contacts.ContainsKey((a, b));
+                    bool touching = overlap(bounds[i].min, bounds[i].max, bounds[j].min, bounds[j].max), known = contacts.ContainsKey((a, b));
                     bool trigger = a.isTrigger || b.isTrigger;
                     if (touching && !known)
                     {
