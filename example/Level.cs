@@ -24,7 +24,8 @@ public static class Level
     static MachineGunShotController shotPrefab;
     const int bulletLayer = 8;
 
-    // Builds the prefabs, registers the level and loads scene 0 with a fixed seed
+    // Builds the prefabs, registers the level, loads scene 0 with a fixed seed and runs its first frame,
+    // where the player and the bot are spawned
     public static void start(int seed = 7)
     {
         Random.InitState(seed);
@@ -32,6 +33,7 @@ public static class Level
         Engine.registerScene(0, () => build(1));
         Engine.registerScene(1, () => build(0));
         Engine.loadScene(0);
+        Engine.frame();
     }
 
     public static PlayerController player => find<PlayerController>("Player");
