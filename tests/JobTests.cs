@@ -315,6 +315,11 @@ public class JobTests
         play.wait(0.1f);
         Assert.Equal(new Color(0.9f, 0f, 0.1f, 0.8f), bottom.GetComponent<Renderer>().material.color);
         Assert.True(play.until(() => play.bot != null && play.bot.transform.position.y > 6, 20));
+        TopTeleportController top = play.find<TopTeleportController>("TopTeleporter");
+        play.walkTo(new Vector3(18, 7, -3));
+        Assert.True(play.until(() => !top.used, 5));
+        play.press("Move", 0, 1);
+        Assert.True(play.until(() => play.player.transform.position.y < 2, 1));
     }
 
     [Fact]

@@ -227,4 +227,26 @@ public class RuleTests
         play.wait(1);
         Assert.InRange(distance - new Vector3(bot.position.x, 0, bot.position.z).magnitude, 3.4f, 3.6f);
     }
+
+    [Fact]
+    public void miniGunFiresFasterAsItKeepsFiring()
+    {
+        var play = new Play(withBot: false);
+        TurretGunController gun = play.find<EnemyTurretController>("Turret").gunController;
+        MiniGun miniGun = gun.GetComponent<MiniGun>();
+        miniGun.setWeaponOwner("Turret");
+        gun.weapon = miniGun;
+        play.walkTo(new Vector3(20, 1, -7), new Vector3(20, 1, 14), new Vector3(4, 1, 14));
+        var waits = new System.Collections.Generic.List<float>();
+        float previous = miniGun.getTimeToNextShot();
+        play.until(() =>
+        {
+            float next = miniGun.getTimeToNextShot();
+            if (next > previous) waits.Add(next); // a shot was fired
+            previous = next;
+            return waits.Count == 4;
+        }, 3);
+        Assert.Equal(4, waits.Count);
+        Assert.True(waits[0] > waits[1] && waits[1] > waits[2] && waits[2] > waits[3]);
+    }
 }

@@ -48,7 +48,6 @@ namespace UnityEngine
 
         public static Vector2 zero => new Vector2(0, 0);
         public static float Distance(Vector2 a, Vector2 b) => MathF.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
-        public override string ToString() => $"({x:0.00}, {y:0.00})";
     }
 
     public struct Quaternion
@@ -172,7 +171,6 @@ namespace UnityEngine
         public static Color red => new Color(1, 0, 0);
         public static Color yellow => new Color(1, 0.92f, 0.016f);
         public static Color white => new Color(1, 1, 1);
-        public override string ToString() => $"RGBA({r:0.00}, {g:0.00}, {b:0.00}, {a:0.00})";
     }
 
     // Blends from the colour at 0 to the colour at 1

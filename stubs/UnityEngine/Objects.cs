@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -61,7 +60,6 @@ namespace UnityEngine
 
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
-        public GameObject gameObject => this;
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
 
@@ -118,7 +116,6 @@ namespace UnityEngine
         public GameObject gameObject => owner;
         public Transform transform => owner.transform;
         public override string name { get => owner.name; set => owner.name = value; }
-        public string tag { get => owner.tag; set => owner.tag = value; }
 
         public T GetComponent<T>() => owner.GetComponent<T>();
         public bool CompareTag(string t) => owner.tag == t;
@@ -194,11 +191,7 @@ namespace UnityEngine
             set => localRotation = parent is null ? value : Quaternion.Inverse(parent.rotation) * value;
         }
 
-        public Vector3 eulerAngles
-        {
-            get => rotation.eulerAngles;
-            set => rotation = Quaternion.Euler(value);
-        }
+        public Vector3 eulerAngles => rotation.eulerAngles;
 
         public Vector3 forward => rotation * Vector3.forward;
 

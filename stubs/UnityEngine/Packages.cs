@@ -108,8 +108,6 @@ namespace UnityEngine.InputSystem
             }
         }
 
-        internal static void clear() => enabledActions.Clear();
-
         public struct CallbackContext
         {
             internal object value;

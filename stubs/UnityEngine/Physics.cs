@@ -20,7 +20,6 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public float drag;
-        public float mass = 1;
         internal Vector3? moveTo;
 
         public Vector3 velocity { get; set; }
@@ -35,8 +34,7 @@ namespace UnityEngine
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
-            float scale = mode == ForceMode.Force ? Time.fixedDeltaTime / mass : mode == ForceMode.Impulse ? 1 / mass : 1;
-            velocity += force * scale;
+            velocity += mode == ForceMode.Force ? force * Time.fixedDeltaTime : force; // a mass of 1
         }
     }
 
@@ -46,7 +44,6 @@ namespace UnityEngine
         public Vector3 center;
         public Vector3 size = Vector3.one;
         public bool isTrigger;
-        public bool enabled = true;
 
         internal Vector3 min => world(-0.5f);
         internal Vector3 max => world(0.5f);
@@ -86,7 +83,7 @@ namespace UnityEngine
             ignored.Clear();
         }
 
-        static bool live(Component c) => !c.dead && c.gameObject.activeInHierarchy && (!(c is Collider k) || k.enabled);
+        static bool live(Component c) => !c.dead && c.gameObject.activeInHierarchy;
 
         static List<Collider> colliders() =>
             Engine.scene.Where(g => !g.dead && g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(live).ToList();
