@@ -16,34 +16,39 @@ public static class Program
         {
             string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0 || words[0].StartsWith("#")) continue;
-            switch (words[0])
-            {
-                case "press" when words.Length == 4:
-                    Engine.perform(words[1], new Vector2(number(words[2]), number(words[3])));
-                    break;
-                case "press" when words.Length == 2:
-                    Engine.perform(words[1]);
-                    break;
-                case "release" when words.Length == 2:
-                    Engine.cancel(words[1]);
-                    break;
-                case "wait" when words.Length == 2:
-                    Engine.run(number(words[1]));
-                    break;
-                case "hud":
-                    hud();
-                    break;
-                case "scene":
-                    scene();
-                    break;
-                default:
-                    Console.WriteLine("unknown command: " + line);
-                    break;
-            }
+            if (!play(words)) Console.WriteLine("unknown command: " + line);
         }
     }
 
-    static float number(string word) => float.Parse(word, CultureInfo.InvariantCulture);
+    static float? number(string word) => float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : null;
+
+    // Plays one command; false when it is not one of them
+    static bool play(string[] words)
+    {
+        switch (words[0])
+        {
+            case "press" when words.Length == 4 && number(words[2]) is float x && number(words[3]) is float y:
+                Engine.perform(words[1], new Vector2(x, y));
+                return true;
+            case "press" when words.Length == 2:
+                Engine.perform(words[1]);
+                return true;
+            case "release" when words.Length == 2:
+                Engine.cancel(words[1]);
+                return true;
+            case "wait" when words.Length == 2 && number(words[1]) is float seconds:
+                Engine.run(seconds);
+                return true;
+            case "hud":
+                hud();
+                return true;
+            case "scene":
+                scene();
+                return true;
+            default:
+                return false;
+        }
+    }
 
     static void hud()
     {
