@@ -15,7 +15,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> scene = new List<GameObject>();
         static readonly List<Component> toStart = new List<Component>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly HashSet<GameObject> toDestroy = new HashSet<GameObject>();
+        static readonly List<GameObject> toDestroy = new List<GameObject>();
         static readonly Dictionary<int, Action> scenes = new Dictionary<int, Action>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         static bool loading, buildingAssets;
@@ -46,7 +46,7 @@ namespace UnityEngine
             Physics.clear();
             loading = true;
             try { scenes[index](); } finally { loading = false; }
-            foreach (GameObject g in scene.ToList()) wake(g);
+            foreach (GameObject g in scene.Where(g => g.transform.parent is null).ToList()) wake(g);
         }
 
         public static void frame()
@@ -124,7 +124,7 @@ namespace UnityEngine
 
         internal static void destroyLater(Object o)
         {
-            if (o is GameObject g) toDestroy.Add(g);
+            if (o is GameObject g && !toDestroy.Contains(g)) toDestroy.Add(g);
             else if (o is Component c) c.destroyed = true;
         }
 
