@@ -2,6 +2,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -93,17 +94,9 @@ namespace UnityEngine
             if (value) Engine.wake(this);
         }
 
-        public static GameObject FindGameObjectWithTag(string t)
-        {
-            foreach (GameObject g in Engine.scene)
-            {
-                if (g.tag == t && !g.dead && g.activeInHierarchy) return g;
-            }
-            return null;
-        }
+        public static GameObject FindGameObjectWithTag(string t) => Engine.objects.FirstOrDefault(g => g.tag == t);
 
-        public static GameObject[] FindGameObjectsWithTag(string t) =>
-            Engine.scene.FindAll(g => g.tag == t && !g.dead && g.activeInHierarchy).ToArray();
+        public static GameObject[] FindGameObjectsWithTag(string t) => Engine.objects.Where(g => g.tag == t).ToArray();
     }
 
     public class Component : Object

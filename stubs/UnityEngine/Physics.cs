@@ -86,7 +86,7 @@ namespace UnityEngine
         static bool live(Component c) => !c.dead && c.gameObject.activeInHierarchy;
 
         static List<Collider> colliders() =>
-            Engine.scene.Where(g => !g.dead && g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(live).ToList();
+            Engine.objects.SelectMany(g => g.components.OfType<Collider>()).Where(live).ToList();
 
         static bool overlap(Vector3 amin, Vector3 amax, Vector3 bmin, Vector3 bmax)
         {
