@@ -21,6 +21,10 @@ public class JobTests
         Assert.True(Vector3.Distance(player, bot) > 5);
         play.wait(1.9f);
         Assert.Equal("Current Time: 2", play.find<GameController>("GameController").gameManagerTimer.textCurrentTime.text);
+
+        // more than there are free points: they share the points again
+        play.find<ObjectSpawner>("SpawnManager").spawnInitialBotsAndPlayer(3, 0);
+        Assert.Equal(4, play.count("Bot"));
     }
 
     [Fact]

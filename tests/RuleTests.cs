@@ -53,6 +53,10 @@ public class RuleTests
         GameObject[] points = GameObject.FindGameObjectsWithTag("RespawnPoint");
         Vector3[] watched = { play.player.transform.position, new Vector3(18, 1, 18) }; // the player's and the bot's spawn
         for (int i = 0; i < 20; i++) Assert.DoesNotContain(spawner.getRespawnPointPosition(points), watched);
+
+        foreach (GameObject point in points) Object.Instantiate(spawner.bot, point.transform.position, Quaternion.identity);
+        play.wait(0.04f);
+        Assert.Contains(spawner.getRespawnPointPosition(points), points.Select(p => p.transform.position)); // all watched: one of them
     }
 
     [Fact]

@@ -22,6 +22,9 @@ public class ObjectSpawner : MonoBehaviour {
         }
     }
     Vector3 getInitialSpawnPointPosition(GameObject[] spawnPoints) {
+        if (chosenNumbers.Count >= spawnPoints.Length) { // every point is taken: they may be shared again
+            chosenNumbers.Clear();
+        }
         int randomNumb = Random.Range(0, spawnPoints.Length);
         if (!chosenNumbers.Contains(randomNumb)) {
             chosenNumbers.Add(randomNumb);
@@ -34,9 +37,14 @@ public class ObjectSpawner : MonoBehaviour {
     public Vector3 getRespawnPointPosition(GameObject[] spawns) {
         int randomNumb = Random.Range(0, spawns.Length);
         TurretBoundaryController spawnPoint = spawns[randomNumb].GetComponent<RespawnContainer>().respawnCheck;
-        if (spawnPoint.getTargetedBot() || spawnPoint.getTargetedPlayer()) {
+        if ((spawnPoint.getTargetedBot() || spawnPoint.getTargetedPlayer()) && System.Array.Exists(spawns, isRespawnPointFree)) {
             return getRespawnPointPosition(spawns);
         }
         return spawns[randomNumb].transform.position;
+    }
+
+    bool isRespawnPointFree(GameObject spawn) {
+        TurretBoundaryController spawnPoint = spawn.GetComponent<RespawnContainer>().respawnCheck;
+        return !spawnPoint.getTargetedBot() && !spawnPoint.getTargetedPlayer();
     }
 }
