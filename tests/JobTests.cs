@@ -154,6 +154,20 @@ public class JobTests
         play.wait(5);
         Assert.True(heal.isReadyForPickup());
         Assert.Equal(1f, heal.m.color.a);
+
+        // a temporary speed taken twice, with a speed pickup between: each boost ends on its own
+        PlayerController player = play.player;
+        TemporarySpeedPickup temporary = play.find<TemporarySpeedPickup>("TemporarySpeedPickup");
+        Vector3[] overTemporary = { new Vector3(0, 1, -7), new Vector3(0, 1, -4), new Vector3(0, 1, -7) };
+        play.walkTo(overTemporary);
+        play.walkTo(new Vector3(-4, 1, -7), new Vector3(-4, 1, -4), new Vector3(-4, 1, -7));
+        play.until(() => temporary.isReadyForPickup());
+        play.walkTo(overTemporary);
+        Assert.Equal(13, player.getUpdatedMaxSpeed());
+        Assert.True(play.until(() => player.getUpdatedMaxSpeed() < 13));
+        Assert.Equal(new[] { 10, 10 }, new[] { player.getUpdatedMaxSpeed(), player.getCurrentSpeed() });
+        play.wait(6);
+        Assert.Equal(new[] { 7, 7, 6 }, new[] { player.getUpdatedMaxSpeed(), player.getCurrentSpeed(), player.getDefaultMaxSpeed() });
     }
 
     [Fact]

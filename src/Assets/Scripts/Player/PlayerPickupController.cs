@@ -6,11 +6,9 @@ using UnityEngine.UI;
 public class PlayerPickupController : MonoBehaviour {
     PlayerController player;
     bool hasTemporarySpeed;
-    int speedMod;
     void Start() {
         player = GetComponent<PlayerController>();
         hasTemporarySpeed = false;
-        speedMod = 0;
     }
 
     void OnTriggerEnter(Collider other) {
@@ -52,9 +50,8 @@ public class PlayerPickupController : MonoBehaviour {
                         player.setCurrentSpeed(player.getUpdatedMaxSpeed());
                         pickup.setPickupInactiveAndRespawn();
                     } else {
-                        if (player.getUpdatedMaxSpeed() + speedMod <= player.getDefaultMaxSpeed()
+                        if (player.getUpdatedMaxSpeed() + pickup.currentSpeedIncrease <= player.getDefaultMaxSpeed()
                             + pickup.maxSpeedIncrease) {
-                            speedMod += pickup.currentSpeedIncrease;
                             player.setUpdatedMaxSpeed(player.getUpdatedMaxSpeed() + pickup.currentSpeedIncrease);
                             pickup.setPickupInactiveAndRespawn();
                         }
@@ -88,9 +85,8 @@ public class PlayerPickupController : MonoBehaviour {
                     player.setCurrentSpeed(player.getUpdatedMaxSpeed());
                     pickup.destroyObject();
                 } else {
-                    if (player.getUpdatedMaxSpeed() + speedMod <= player.getDefaultMaxSpeed() 
+                    if (player.getUpdatedMaxSpeed() + pickup.currentSpeedIncrease <= player.getDefaultMaxSpeed() 
                         + pickup.maxSpeedIncrease) {
-                        speedMod += pickup.currentSpeedIncrease;
                         player.setUpdatedMaxSpeed(player.getUpdatedMaxSpeed() + pickup.currentSpeedIncrease);
                         pickup.destroyObject();
                     }
@@ -150,16 +146,13 @@ public class PlayerPickupController : MonoBehaviour {
 
     public IEnumerator setMaxSpeed(int speed, int duration) {
         hasTemporarySpeed = true;
-        int previousUpdatedMax = player.getUpdatedMaxSpeed();
-        int previousDefaultMax = player.getDefaultMaxSpeed();
         player.setDefaultMaxSpeed(player.getDefaultMaxSpeed() + speed);
         player.setUpdatedMaxSpeed(player.getUpdatedMaxSpeed() + speed);
         player.setCurrentSpeed(player.getCurrentSpeed() + speed);
         yield return new WaitForSeconds(duration);
         hasTemporarySpeed = false;
-        player.setUpdatedMaxSpeed(previousUpdatedMax + speedMod);
-        player.setCurrentSpeed(player.getUpdatedMaxSpeed() + speedMod);
-        player.setDefaultMaxSpeed(previousDefaultMax);
-        speedMod = 0;
+        player.setUpdatedMaxSpeed(player.getUpdatedMaxSpeed() - speed); // the speed picked up meanwhile stays
+        player.setCurrentSpeed(player.getUpdatedMaxSpeed());
+        player.setDefaultMaxSpeed(player.getDefaultMaxSpeed() - speed);
     }
 }
