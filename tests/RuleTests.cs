@@ -243,6 +243,7 @@ public class RuleTests
         play.walkTo(new Vector3(20, 1, -7), new Vector3(20, 1, 14), new Vector3(4, 1, 14));
         var waits = new System.Collections.Generic.List<float>();
         float previous = miniGun.getTimeToNextShot();
+        int ammo = miniGun.getCurrentAmmo();
         play.until(() =>
         {
             float next = miniGun.getTimeToNextShot();
@@ -252,5 +253,6 @@ public class RuleTests
         }, 3);
         Assert.Equal(4, waits.Count);
         Assert.True(waits[0] > waits[1] && waits[1] > waits[2] && waits[2] > waits[3]);
+        Assert.Equal(ammo - 4, miniGun.getCurrentAmmo());
     }
 }

@@ -43,8 +43,8 @@ public class MiniGun : Weapon {
                 Quaternion recoilPosition = transform.rotation * spread;
 
                 MachineGunShotController shot = Instantiate(bullet, firePoint.position, recoilPosition);
-                shot.setBulletSpeed(bulletSpeed);
-                shot.setBulletDamage(bulletDamage);
+                shot.setBulletSpeed(bulletSpeed * bulletSpeedMod);
+                shot.setBulletDamage(bulletDamage * bulletDamageMod);
                 shot.setBulletColor(bulletColor);
                 shot.setBulletOwner(weaponOwner);
 
@@ -56,6 +56,7 @@ public class MiniGun : Weapon {
                 }
 
                 timeToFireNextShot = currentTimeBetweenShots;
+                currentAmmoCount--;
             }
         }
         else {
