@@ -22,13 +22,13 @@ public class Mortar : Weapon {
     // Update is called once per frame
     void Update() {
         if(isFiring && timeToFireNextShot <= 0) {
-            timeToFireNextShot = getTimeBetweenShots();
+            timeToFireNextShot = getTimeBetweenShots() * timeBetweenShotsMod;
 
             Quaternion adjustment = Quaternion.Euler(new Vector3(firingAngle, 0, 0));
             Quaternion recoilPosition = transform.rotation * adjustment;
 
             ClusterBombController bomb = Instantiate(clusterBomb, firePoint.position, recoilPosition);
-            bomb.setBulletSpeed(bulletSpeed);
+            bomb.setBulletSpeed(bulletSpeed * bulletSpeedMod);
             bomb.setBulletColor(bulletColor);
         }
 
