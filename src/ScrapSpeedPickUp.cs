@@ -13,5 +13,6 @@ public class ScrapSpeedPickup : TemporaryPickupController
         currentSpeedIncrease = 1;
 
         lifeTime = 5f;
+        currentLifetime = lifeTime;
     }
 }
