@@ -81,7 +81,7 @@ public class ProximityMineController : MonoBehaviour
     void createClusterShell(float x, float y)
     {
         Transform t = gameObject.transform;
-        Quaternion q = Quaternion.Euler(new Vector3(t.rotation.x + x,t.rotation.y + y,t.rotation.z));
+        Quaternion q = Quaternion.Euler(new Vector3(x, y, 0));
         Quaternion rot = t.rotation * q;
         Vector3 pos = new Vector3(t.position.x, t.position.y + 0.5f, t.position.z);
 

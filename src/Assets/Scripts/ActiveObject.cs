@@ -45,7 +45,7 @@ public class ActiveObject : MonoBehaviour // Base class for active spawned objec
     {
         Transform parent = gameObject.transform;
 
-        Quaternion particleRotation = Quaternion.Euler(new Vector3(parent.rotation.x + angle.x, parent.rotation.y + angle.y, parent.rotation.z));
+        Quaternion particleRotation = Quaternion.Euler(new Vector3(angle.x, angle.y, 0));
         Quaternion q = parent.rotation * particleRotation; // Stupid math thingy to do Quaternion multiplication
         Vector3 position = new Vector3(parent.position.x, parent.position.y + 0.5f, parent.position.z);
         GenericParticle gp = Instantiate(deathParticle, position, q);

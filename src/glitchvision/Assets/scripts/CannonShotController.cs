@@ -65,7 +65,7 @@ public class CannonShotController : BulletController
     {
         Transform parentTransform = gameObject.transform;
 
-        Quaternion childRotation = Quaternion.Euler(new Vector3(parentTransform.rotation.x + angle.x, parentTransform.rotation.y + angle.y, parentTransform.rotation.z));
+        Quaternion childRotation = Quaternion.Euler(new Vector3(angle.x, angle.y, 0));
 
         Quaternion newEulerAngles = parentTransform.rotation * childRotation;
 

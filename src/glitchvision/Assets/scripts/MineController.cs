@@ -44,7 +44,7 @@ public class MineController : BulletController
     {
         Transform parentTransform = gameObject.transform;
 
-        Quaternion childRotation = Quaternion.Euler(new Vector3(parentTransform.rotation.x, parentTransform.rotation.y + y, parentTransform.rotation.z));
+        Quaternion childRotation = Quaternion.Euler(new Vector3(0, y, 0));
 
         Quaternion newEulerAngles = parentTransform.rotation * childRotation;
 
