@@ -12,7 +12,11 @@ public class UpperPlatformController : MonoBehaviour {
 
     void Update() {
         if (player == null) {
-            player = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerController>();
+            GameObject found = GameObject.FindGameObjectWithTag("Player");
+            if (found == null) {
+                return;
+            }
+            player = found.GetComponent<PlayerController>();
         }
         if (player.transform.position.y < transform.position.y) {
             m.color = new Color(originalColor.r, originalColor.g, originalColor.b, 0.1f);
