@@ -36,8 +36,7 @@ public class ObjectSpawner : MonoBehaviour {
 
     public Vector3 getRespawnPointPosition(GameObject[] spawns) {
         int randomNumb = Random.Range(0, spawns.Length);
-        TurretBoundaryController spawnPoint = spawns[randomNumb].GetComponent<RespawnContainer>().respawnCheck;
-        if ((spawnPoint.getTargetedBot() || spawnPoint.getTargetedPlayer()) && System.Array.Exists(spawns, isRespawnPointFree)) {
+        if (!isRespawnPointFree(spawns[randomNumb]) && System.Array.Exists(spawns, isRespawnPointFree)) {
             return getRespawnPointPosition(spawns);
         }
         return spawns[randomNumb].transform.position;
