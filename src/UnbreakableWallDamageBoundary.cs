@@ -11,7 +11,7 @@ public class UnbreakableWallDamageBoundary : MonoBehaviour
         {
             PlayerController player = other.GetComponent<PlayerController>();
             // Damage over time
-            player.setCurrentHealth(((int)Mathf.Round(player.getCurrentHealth() - 1)));
+            player.setCurrentHealth(player.getCurrentHealth() - 1);
         }
     }
 }

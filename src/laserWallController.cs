@@ -88,7 +88,7 @@ public class laserWallController : MonoBehaviour
             PlayerController player = other.GetComponent<PlayerController>();
           
             // Damage over time
-            player.setCurrentHealth(((int)Mathf.Round(player.getCurrentHealth() - 2)));
+            player.setCurrentHealth(player.getCurrentHealth() - 2);
         }
 
     }

@@ -384,7 +384,7 @@ public class PlayerController : ActiveObject
     {
         if (enableDebugText)
         {
-            textCurrentWeapon.text = "Weapon: " + gunController.getCurrentWeapon().getWeaponName().ToString();
+            textCurrentWeapon.text = "Weapon: " + gunController.getCurrentWeapon().getWeaponName();
             textWeaponAmmo.text = gunController.getCurrentWeapon().getWeaponName().Equals("Machine Gun") || gunController.getCurrentWeapon().getWeaponName().Equals("Shield") ? "Ammo: Unlimited" : "Ammo: " + gunController.getCurrentWeapon().getCurrentAmmo().ToString() + " / " + gunController.getCurrentWeapon().getMaxAmmo().ToString();
             textCurrentSpeed.text = "Speed: " + currentSpeed.ToString();
             textPickupStats.text = "Bullet Damage: " + (gunController.getBulletDamageModifier() * 100) + "%" + "\nBullet Speed: " + (gunController.getBulletSpeedModifier() * 100) + "%" + "\nTime Between Shots: " + Mathf.Round(gunController.getTimeBetweenShotsModifier() * 100) + "%" + "\n";

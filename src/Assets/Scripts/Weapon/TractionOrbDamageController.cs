@@ -6,12 +6,12 @@ public class TractionOrbDamageController : MonoBehaviour
 
         if(other.CompareTag("Player")) {
             PlayerController player = other.GetComponent<PlayerController>();
-            player.setCurrentHealth((int)Mathf.Round(player.getCurrentHealth() - 5));
+            player.setCurrentHealth(player.getCurrentHealth() - 5);
         }
 
         if (other.CompareTag("Bot")) {
             BotController bot = other.GetComponent<BotController>();
-            bot.setCurrentHealth((int)Mathf.Round(bot.getCurrentHealth() - 5));
+            bot.setCurrentHealth(bot.getCurrentHealth() - 5);
         }
     }
 }
