@@ -21,7 +21,7 @@ public class PushBackGun : Weapon {
     void Update() {
         if(isFiring && timeToFireNextShot <= 0) {
             timeToFireNextShot = getTimeBetweenShots();
-            PushBackShotController shot = Instantiate(bullet, firePoint.position, transform.rotation);
+            Instantiate(bullet, firePoint.position, transform.rotation);
         }
 
         if(timeToFireNextShot > 0) {

@@ -9,7 +9,7 @@ public class MineController : BulletController
     void Start()
     {
         rb = GetComponent<Rigidbody>();
-        cluster = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>().loader.bullet; ;
+        cluster = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>().loader.bullet;
         m = GetComponent<Renderer>().material;
         m.color = bulletColor;
     }
