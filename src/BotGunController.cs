@@ -32,7 +32,7 @@ public class BotGunController : MonoBehaviour
         /*
          * The bot spawns with a random weapon each time he respawns.
          */
-        activeWeapon = weapons[Random.Range(0, 3)];
+        activeWeapon = weapons[Random.Range(0, weapons.Length)];
         activeWeapon.setBulletColor(new Color(1, 0, 0));
         activeWeapon.setBulletDamageModifier(0.5f);
         activeWeapon.setTimeBetweenShotsModifier(1.25f);

@@ -24,9 +24,9 @@ public class TurretGunController : MonoBehaviour
         minigun = (MiniGun)gameObject.AddComponent(typeof(MiniGun));
         shotgun = (Shotgun)gameObject.AddComponent(typeof(Shotgun));
 
-        weapons = new Weapon[4] { machineGun, shotgun, railgun, minigun };
+        weapons = new Weapon[] { machineGun, shotgun, railgun, minigun };
 
-        weapon = weapons[Random.Range(0, 4)];
+        weapon = weapons[Random.Range(0, weapons.Length)];
         weapon.setBulletColor(new Color(1, 0, 0));
         weapon.setWeaponOwner("Turret");
     }
