@@ -58,7 +58,7 @@ public class PlayerController : ActiveObject
 
     private Vector2 move; // This is temporary, used to store the 2D vector from the X/Y inputs
 
-    Vector3 previousVelocity;
+    Vector3 previousPosition;
     Vector3 trackedVelocity;
 
     public HealthBar healthBar;
@@ -180,7 +180,7 @@ public class PlayerController : ActiveObject
         currentHealth = currentMaxHealth;
 
         trackedVelocity = transform.position;
-        previousVelocity = trackedVelocity;
+        previousPosition = trackedVelocity;
 
         bulletDamageMod = 1;
         bulletSpeedMod = 1;
@@ -211,8 +211,8 @@ public class PlayerController : ActiveObject
                 }
             }
 
-            trackedVelocity = (rigidBody.position - previousVelocity) * (1 / Time.fixedDeltaTime); // Used to get speed for UI
-            previousVelocity = rigidBody.position;
+            trackedVelocity = (rigidBody.position - previousPosition) * (1 / Time.fixedDeltaTime); // Used to get speed for UI
+            previousPosition = rigidBody.position;
         }
     }
 
